@@ -294,9 +294,8 @@ public class PlayerControl : MonoBehaviour
         {
             if (Input.GetMouseButton(0) || Input.touchCount > 0)
             {
-                // Uses the most recent touch; when only the mouse button is held and there are no
-                // touches, this index is -1.
-                TouchVector2 = Input.touches[Input.touchCount - 1].position;
+                // Uses the most recent touch, or the mouse position when there is no touch.
+                TouchVector2 = Input.touchCount > 0 ? Input.touches[Input.touchCount - 1].position : (Vector2)Input.mousePosition;
 
                 // A position of exactly 0 on x is treated as no input.
                 if (TouchVector2.x != 0 && TouchVector2.x < ScreenWidth / 2)
@@ -319,6 +318,8 @@ public class PlayerControl : MonoBehaviour
 
         if (GameManage.Instance.GameStatus == Game_Status.Underway)
             transform.Translate(Vector3.forward * Speed);
+
+        OnThouChLRMove();
 
         if (DamageInterval > 0)
         {

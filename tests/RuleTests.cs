@@ -7,6 +7,22 @@ using static JobTests;
 public class RuleTests
 {
     [Fact]
+    public void LRTouch_TurnsTwoDegreesAFrameTowardTheTouchedHalf()
+    {
+        Start(mode: TouchMode.LRTouch);
+        Assert.False(Scene.Joystick.enabled);
+        Scene.Run("touch 100 0.5");
+        Assert.Equal(-60, Scene.Heading(), 1);
+        Scene.Run("touch 1000 0.25");
+        Assert.Equal(-30, Scene.Heading(), 1);
+        Scene.Run("mouse 1000 0.25");
+        Assert.Equal(0, Scene.Heading(), 1);
+        Scene.Run("touch 0 0.5");
+        Scene.Run("stick 1 0 0.5");
+        Assert.Equal(0, Scene.Heading(), 1);
+    }
+
+    [Fact]
     public void Hp_StaysBetweenZeroAndFull_AndHitsStopAtGameOver()
     {
         Start();
