@@ -66,7 +66,7 @@ public class PlayerControl : MonoBehaviour
 
         // Throws if no car link matches this object's name, because CarLinks then returns null.
         Speed = float.Parse(CarLinks().Speed);
-        // Kept as the base speed so the end of a damage interval can restore it.
+        // The speed that the end of a damage interval restores; a boost raises it as well.
         MaxSpeed = Speed;
 
         GameObject obj = Instantiate(Resources.Load("Prefab/Model/CloseToThe"), Vector3.zero, Quaternion.identity) as GameObject;
@@ -239,12 +239,12 @@ public class PlayerControl : MonoBehaviour
         // Added and later removed as a fixed amount rather than reset, so overlapping boosts stack
         // and unwind in step.
         Speed += 0.2f;
+        MaxSpeed += 0.2f;
 
         yield return new WaitForSeconds(times);
 
-        // If a damage interval ends during the boost, Speed has already been reset to MaxSpeed,
-        // and this subtraction leaves the car 0.2 below base.
         Speed -= 0.2f;
+        MaxSpeed -= 0.2f;
 
         GameObject.Destroy(Obj);
     }
@@ -279,10 +279,11 @@ public class PlayerControl : MonoBehaviour
         // Atan2(x, y) measures the angle from the forward (+y) stick axis, which gives a Y
         // rotation in degrees where 0 means straight ahead.
         float angle = Mathf.Atan2(vector2.x, vector2.y) * 180 / Mathf.PI;
-        // Lerping by 5% on each move event gives a smoothed turn rather than a snap.
+        // Lerping by 5% on each move event (one a frame) at 60 fps, scaled by the frame time, gives
+        // a smoothed turn rather than a snap.
         GameManage.Instance.Player.transform.rotation = Quaternion.Lerp(GameManage.Instance.Player.transform.rotation,
                                                                         Quaternion.Euler(new Vector3(0, angle, 0)),
-                                                                        0.05f);
+                                                                        0.05f * Time.deltaTime * 60);
     }
 
     /// <summary>
@@ -300,13 +301,12 @@ public class PlayerControl : MonoBehaviour
                 // A position of exactly 0 on x is treated as no input.
                 if (TouchVector2.x != 0 && TouchVector2.x < ScreenWidth / 2)
                 {
-                    // Turns 2 degrees per call, so the turn rate depends on how often this is
-                    // called.
-                    GameManage.Instance.Player.transform.Rotate(Vector3.down * 2f);
+                    // Turns 2 degrees a frame at 60 fps, scaled by the frame time.
+                    GameManage.Instance.Player.transform.Rotate(Vector3.down * 2f * Time.deltaTime * 60);
                 }
                 else if (TouchVector2.x != 0 && TouchVector2.x >= ScreenWidth / 2)
                 {
-                    GameManage.Instance.Player.transform.Rotate(Vector3.up * 2f);
+                    GameManage.Instance.Player.transform.Rotate(Vector3.up * 2f * Time.deltaTime * 60);
                 }
             }
         }
@@ -316,8 +316,9 @@ public class PlayerControl : MonoBehaviour
     {
         #region 无敌状态
 
+        // Speed is the distance of a frame at 60 fps, scaled by the frame time for any frame rate.
         if (GameManage.Instance.GameStatus == Game_Status.Underway)
-            transform.Translate(Vector3.forward * Speed);
+            transform.Translate(Vector3.forward * Speed * Time.deltaTime * 60);
 
         OnThouChLRMove();
 
@@ -513,6 +514,7 @@ public class PlayerControl : MonoBehaviour
     {
         // Removes every listener on the shared joystick, not only this object's.
         if (controlETCJoystick) controlETCJoystick.onMove.RemoveAllListeners();
+        if (colorTween != null) colorTween.Kill();
     }
     private void AgainGames()
     {

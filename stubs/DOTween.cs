@@ -55,6 +55,8 @@ namespace DG.Tweening
             return this;
         }
 
+        public void Kill() => All.Remove(this);
+
         internal static void Update(float deltaTime)
         {
             foreach (Tween t in All.ToArray())

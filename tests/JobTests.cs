@@ -31,9 +31,11 @@ public class JobTests
         Assert.Equal(0.8f, player.Speed);
         Scene.Run("wait 1");
         Assert.Equal(61 * 0.8f, Scene.Car.transform.position.z, 2);
+        Scene.Run("wait 1 30");
+        Assert.Equal(121 * 0.8f, Scene.Car.transform.position.z, 2);
         GameManage.Instance.GameStatus = Game_Status.Ready;
         Scene.Run("wait 1");
-        Assert.Equal(61 * 0.8f, Scene.Car.transform.position.z, 2);
+        Assert.Equal(121 * 0.8f, Scene.Car.transform.position.z, 2);
     }
 
     [Fact]
@@ -69,6 +71,9 @@ public class JobTests
         Assert.Equal(4.11f, Scene.Heading(), 2);
         Scene.Run("stick 1 0 1");
         Assert.InRange(Scene.Heading(), 85, 90);
+        Scene.Joystick.axis = new Vector2(0, 1);
+        Scene.Run("wait 1 30");
+        Assert.InRange(Scene.Heading(), 0, 5);
     }
 
     [Fact]
@@ -143,6 +148,10 @@ public class JobTests
         Assert.Equal(3, GameManage.Instance.Hp);
         Assert.Equal(7, player.Skills("Car_07"));
         Assert.Equal(0, player.Skills("Car_99"));
+        Assert.Equal(1, player.Skills("Car_01"));
+        Scene.Run("hit Trace");
+        Scene.Run("wait 5.1");
+        Assert.Equal(1.2f, player.Speed, 3);
     }
 
     [Fact]

@@ -17,6 +17,11 @@ public class RuleTests
         Assert.Equal(-30, Scene.Heading(), 1);
         Scene.Run("mouse 1000 0.25");
         Assert.Equal(0, Scene.Heading(), 1);
+        Host.Touches.Add(new Touch { position = new Vector2(1000, 0) });
+        Scene.Run("wait 0.5 30");
+        Assert.Equal(60, Scene.Heading(), 1);
+        Host.Touches.Clear();
+        Scene.Run("touch 100 0.5");
         Scene.Run("touch 0 0.5");
         Scene.Run("stick 1 0 0.5");
         Assert.Equal(0, Scene.Heading(), 1);
