@@ -69,7 +69,7 @@ public static class Scene
             row.AddComponent<Image>();
             New("Text", row.transform).AddComponent<Text>().text = Labels[type - 1];
             New("Icon", row.transform).AddComponent<Image>();
-            row.AddComponent<Task>().OnStartStak(1, type, Goals[type - 1]);
+            row.AddComponent<Task>().OnStartTask(1, type, Goals[type - 1]);
         }
         Panel.Arrange();
         New("FPS").AddComponent<ShowFPS_OnGUI>();

@@ -289,7 +289,7 @@ public class PlayerControl : MonoBehaviour
     /// <summary>
     /// 左右点屏转动
     /// </summary>
-    private void OnThouChLRMove()
+    private void OnTouchLRMove()
     {
         if (GameManage.Instance.GameStatus == Game_Status.Underway && GameManage.Instance.touchMode == TouchMode.LRTouch)
         {
@@ -320,7 +320,7 @@ public class PlayerControl : MonoBehaviour
         if (GameManage.Instance.GameStatus == Game_Status.Underway)
             transform.Translate(Vector3.forward * Speed * Time.deltaTime * 60);
 
-        OnThouChLRMove();
+        OnTouchLRMove();
 
         if (DamageInterval > 0)
         {

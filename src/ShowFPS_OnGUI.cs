@@ -9,15 +9,15 @@ public class ShowFPS_OnGUI : MonoBehaviour
     float timePassed;
     int m_FrameCount;
     float m_FPS;
-    GUIStyle bb = new GUIStyle();
+    GUIStyle style = new GUIStyle();
     public float fpsMeasuringDelta = 2.0f;
 
     void Start()
     {
         //设置样式
-        bb.normal.background = null;    //这是设置背景填充的
-        bb.normal.textColor = new Color(1, 0.5f, 0);   //设置字体颜色的
-        bb.fontSize = 40; //设置字体大小
+        style.normal.background = null;    //这是设置背景填充的
+        style.normal.textColor = new Color(1, 0.5f, 0);   //设置字体颜色的
+        style.fontSize = 40; //设置字体大小
         timePassed = 0.0f;
     }
 
@@ -39,6 +39,6 @@ public class ShowFPS_OnGUI : MonoBehaviour
 
     void OnGUI()
     {
-        GUI.Label(new Rect(Screen.width / 2 - 40, 0, 200, 200), m_FPS.ToString(), bb);
+        GUI.Label(new Rect(Screen.width / 2 - 40, 0, 200, 200), m_FPS.ToString(), style);
     }
 }

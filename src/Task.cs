@@ -36,7 +36,7 @@ public class Task : MonoBehaviour
     /// label's original text followed by count/target. Types 5 and 6 count as already complete up
     /// front and are taken off Tasknum if they fail.
     /// </summary>
-    public void OnStartStak(int level, int taskType, int taskNum)
+    public void OnStartTask(int level, int taskType, int taskNum)
     {
         TaskType = taskType;
         text = transform.GetChild(0).GetComponent<Text>();
