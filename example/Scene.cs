@@ -151,7 +151,7 @@ public static class Scene
     public static float Heading()
     {
         Vector3 f = Car.transform.rotation * Vector3.forward;
-        return Mathf.Atan2(f.x, f.z) * 180 / Mathf.PI;
+        return Mathf.Atan2(f.x, f.z) * Mathf.Rad2Deg;
     }
 
     public static GameObject Trail() => Car.GetComponentsInChildren<Transform>(false).Select(t => t.gameObject).FirstOrDefault(o => o.name.StartsWith("Effect"));

@@ -278,7 +278,7 @@ public class PlayerControl : MonoBehaviour
     {
         // Atan2(x, y) measures the angle from the forward (+y) stick axis, which gives a Y
         // rotation in degrees where 0 means straight ahead.
-        float angle = Mathf.Atan2(vector2.x, vector2.y) * 180 / Mathf.PI;
+        float angle = Mathf.Atan2(vector2.x, vector2.y) * Mathf.Rad2Deg;
         // Lerping by 5% on each move event (one a frame) at 60 fps, scaled by the frame time, gives
         // a smoothed turn rather than a snap.
         GameManage.Instance.Player.transform.rotation = Quaternion.Lerp(GameManage.Instance.Player.transform.rotation,

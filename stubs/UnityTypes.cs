@@ -37,7 +37,7 @@ namespace UnityEngine
 
         private static Quaternion Axis(float degrees, float ax, float ay, float az)
         {
-            float half = degrees * Mathf.PI / 360, s = MathF.Sin(half);
+            float half = degrees * MathF.PI / 360, s = MathF.Sin(half);
             return new Quaternion(ax * s, ay * s, az * s, MathF.Cos(half));
         }
 
@@ -83,7 +83,7 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public const float PI = MathF.PI;
+        public const float Rad2Deg = 180 / MathF.PI;
         public static float Atan2(float y, float x) => MathF.Atan2(y, x);
         public static int Clamp(int value, int min, int max) => Math.Clamp(value, min, max);
     }
