@@ -436,8 +436,7 @@ public class PlayerControl : MonoBehaviour
     /// <summary> 碰撞造成的减速效果 </summary>
     private void DamagePenalty(Transform collision)
     {
-        // The non-short-circuit | still evaluates both sides; the result is the same as ||.
-        if (collision.gameObject.tag == "Trace" | collision.gameObject.tag == "Finish")
+        if (collision.gameObject.tag == "Trace" || collision.gameObject.tag == "Finish")
         {
             if (DamageInterval <= 0 && GameManage.Instance.GameStatus == Game_Status.Underway)
             {
